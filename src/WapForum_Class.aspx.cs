@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using EvreTix.BLL;
+using EvreTix.Common;
+using EvreTix.Model;
+
+public partial class manage_WAP_Other_WapForum_Class : System.Web.UI.Page
+{
+    B_WapForum_Class bclass = new B_WapForum_Class();
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+
+            RepNodeBind();
+
+        }
+    }
+    private void RepNodeBind()
+    {
+        int pace;
+        if (Request.Form["DropDownList1"] != null)
+        {
+            pace = DataConverter.CLng(Request.Form["DropDownList1"].ToString());
+
+        }
+        else
+        {
+            pace = DataConverter.CLng(Request.QueryString["CurrentPage"]);
+        }
+        if (pace <= 0)
+        {
+            pace = 1;
+        }
+        List<M_WapForum_Class> SelList = bclass.GetSelectAll();
+        PagedDataSource objPds = new PagedDataSource();
+        objPds.DataSource = SelList;
+
+        if (SelList != null && SelList.Count > 0)
+        {
+            this.nocontent.Style["display"] = "none";
+            this.gvClass.Visible = true;
+        }
+        else
+        {
+            this.nocontent.Style["display"] = "";
+            this.gvClass.Visible = false;
+        }
+        if (Request.QueryString["txtPage"] != null && Request.QueryString["txtPage"] != "")
+        {
+            objPds.PageSize = Convert.ToInt32(Request.QueryString["txtPage"]);
+        }
+        if (Request.Form["txtPage"] != null && Request.Form["txtPage"] != "")
+        {
+            objPds.PageSize = Convert.ToInt32(Request.Form["txtPage"]);
+        }
+        objPds.AllowPaging = true;
+        objPds.CurrentPageIndex = pace - 1;
+
+        gvClass.PageSize = (objPds.PageSize);
+        if (SelList != null && objPds.PageSize >= SelList.Count)
+        {
+            objPds.CurrentPageIndex = 0;
+            pace = 1;
+        }
+        gvClass.DataSource = objPds;
+        gvClass.DataBind();
+
+        if (SelList != null && SelList.Count > 0)
+        {
+            Allnum.Text = (SelList.Count) + string.Empty;
+        }
+        else
+        {
+            Allnum.Text = "0";
+        }
+
+        int PageCount = objPds.PageCount;
+        int CurrentPage = objPds.CurrentPageIndex;
+        int num = pace - 1;
+        int num2 = pace + 1;
+        int num3 = PageCount;
+        if (PageCount <= pace)
+        {
+            num2 = PageCount;
+            Downpage.Enabled = false;
+        }
+        else
+        {
+            Downpage.Enabled = true;
+        }
+        if (num <= 0)
+        {
+            num = 0;
+            Nextpage.Enabled = false;
+        }
+        else
+        {
+            Nextpage.Enabled = true;
+        }
+
+
+
+        txtPage.Text = (objPds.PageSize) + string.Empty;
+        string type = HttpUtility.UrlEncode(Request.QueryString["type"]);
+        Toppage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + type + "&Currentpage=0>首页</a>";
+        Nextpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + type + "&Currentpage=" + num + ">上一页</a>";
+        Downpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + type + "&Currentpage=" + num2 + ">下一页</a>";
+        Endpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + type + "&Currentpage=" + num3 + ">尾页</a>";
+        PageSize.Text = PageCount + string.Empty;
+        Nowpage.Text = pace + string.Empty;
+        DropDownList1.Items.Clear();
+        for (int i = 1; i <= PageCount; i++)
+        {
+            DropDownList1.Items.Add(i + string.Empty);
+        }
+        this.DropDownList1.SelectedValue = this.Nowpage.Text;
+    }
+
+    protected void gvClass_RowDataBound(object sender, GridViewRowEventArgs e)
+    {
+        if (e.Row.RowType == DataControlRowType.DataRow)
+        {
+            HiddenField hfId = e.Row.FindControl("hfClassId") as HiddenField;
+            Label lblParId = e.Row.FindControl("lblClassId") as Label;
+
+            M_WapForum_Class model = bclass.GetSelectByid(DataConverter.CLng(hfId.Value));
+
+
+
+            if (model != null && model.Id > 0)
+            {
+                lblParId.Text = model.Name + string.Empty;
+            }
+            else
+            {
+                lblParId.Text = "无父版块";
+            }
+        }
+    }
+    protected void gvClass_RowCommand(object sender, GridViewCommandEventArgs e)
+    {
+        if (e.CommandName == "Upd")
+        {
+            Response.Redirect("WapForum_Class_Edit.aspx?menu=update&id=" + e.CommandArgument);
+        }
+        if (e.CommandName == "Del")
+        {
+            int id = DataConverter.CLng(e.CommandArgument);
+            bool b = bclass.GetDelete(id);
+            if (b)
+            {
+                Response.Write("<script>alert('删除成功!')</script>");
+                RepNodeBind();
+            }
+            else
+            {
+                Response.Write("<script>alert('删除失败!')</script>");
+            }
+        }
+    }
+    protected void BtnDelete_Click(object sender, EventArgs e)
+    {
+        int id = 0;
+        for (int i = 0; i < gvClass.Rows.Count; i++)
+        {
+            CheckBox chkSel = (CheckBox)gvClass.Rows[i].FindControl("chkSel");
+            if (chkSel.Checked)
+            {
+                id = DataConverter.CLng((gvClass.Rows[i].FindControl("hfId") as HiddenField).Value.ToString());
+                bool b = bclass.GetDelete(id);
+                if (!b)
+                {
+                    function.WriteErrMsg("删除失败!");
+                    break;
+                }
+            }
+        }
+        RepNodeBind();
+
+    }
+    protected void CheckSelectAll_CheckedChanged(object sender, EventArgs e)
+    {
+        for (int i = 0; i < gvClass.Rows.Count; i++)
+        {
+            CheckBox chkSel = (CheckBox)gvClass.Rows[i].FindControl("chkSel");
+            if (CheckSelectAll.Checked)
+            {
+                chkSel.Checked = true;
+            }
+            else
+            {
+                chkSel.Checked = false;
+            }
+        }
+    }
+    protected void txtPage_TextChanged(object sender, EventArgs e)
+    {
+
+        ViewState["page"] = "1";
+        RepNodeBind();
+    }
+    protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
+    {
+        RepNodeBind();
+    }
+}
