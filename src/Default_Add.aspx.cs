@@ -48,9 +48,8 @@ public partial class manage_WAP_Other_Default_Add : System.Web.UI.Page
     {
         if (this.ViewState["menu"] != null && this.ViewState["menu"].ToString() == "add")
         {
-            // The duplicate check always uses the type "文章页", while the saved type comes from
-            // ddlType.
-            M_WapNoverNVedio b = bnv.GetSelectByName(txtName.Text.Trim(), "文章页");
+            // The duplicate check uses the type being saved, from ddlType.
+            M_WapNoverNVedio b = bnv.GetSelectByName(txtName.Text.Trim(), ddlType.Text);
             if (b != null && b.Id > 0)
             {
                 Response.Write("<script>alert('该文章页已存在，请重新添加')</script>");
@@ -76,7 +75,7 @@ public partial class manage_WAP_Other_Default_Add : System.Web.UI.Page
             M_WapNoverNVedio model = bnv.GetSelectByid(id);
             // A matching name owned by this same entry is allowed. Note that model is dereferenced
             // here before the null check below.
-            M_WapNoverNVedio old = bnv.GetSelectByName(txtName.Text.Trim(), "文章页");
+            M_WapNoverNVedio old = bnv.GetSelectByName(txtName.Text.Trim(), ddlType.Text);
             if (old != null && old.Id > 0 && old.Name != model.Name)
             {
                 Response.Write("<script>alert('该文章页已存在，请重新添加')</script>");

@@ -1,0 +1,24 @@
+<%@ Page Language="C#" CodeFile="AddVideo.aspx.cs" Inherits="manage_WAP_Other_AddVideo" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>视频</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+    <h3><asp:Label ID="Label1" runat="server" /></h3>
+    <table>
+        <tr><th colspan="2"><asp:Label ID="Label2" runat="server" /></th></tr>
+        <tr><td>视频名称：</td><td><asp:TextBox ID="txtName" runat="server" Width="300" /></td></tr>
+        <tr><td>视频地址：</td><td><asp:TextBox ID="txtUrl" runat="server" Width="300" /></td></tr>
+        <tr>
+            <td colspan="2">
+                <asp:Button ID="EBtnSubmit" runat="server" Text="保存" OnClick="EBtnSubmit_Click" />
+                <asp:Button ID="BtnBack" runat="server" Text="返回列表" OnClick="BtnBack_Click" />
+            </td>
+        </tr>
+    </table>
+    </form>
+</body>
+</html>
