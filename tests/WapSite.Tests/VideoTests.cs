@@ -24,7 +24,7 @@ namespace WapSite.Tests
             Assert.Contains("修改成功!", (await ListJob.Edit("VideoManage.aspx", second, ("txtName", second), ("txtUrl", "http://v.example.com/c"))).Html);
 
             Page list = await ListJob.List("VideoManage.aspx");
-            Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(list.Html, ">" + first + "<").Count);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(list.Html, ">" + first + "<"));
             Assert.Contains(">http://v.example.com/c<", list.Html);
         }
 
