@@ -38,7 +38,7 @@ namespace WapSite.Tests
             int total = int.Parse((await ListJob.List("VideoManage.aspx")).Label("Allnum"));
             int last = (total + 1) / 2;
 
-            Page page = await Browser.Get("VideoManage.aspx?txtPage=2&CurrentPage=0");
+            Page page = await Browser.Get("VideoManage.aspx?txtPage=2&CurrentPage=abc");
             Assert.Equal("1", page.Label("Nowpage"));
             Assert.Equal(last.ToString(), page.Label("PageSize"));
             Assert.Equal(2, page.RowCount);
@@ -57,6 +57,18 @@ namespace WapSite.Tests
             page = await Browser.Get("VideoManage.aspx?txtPage=" + total + "&CurrentPage=3");
             Assert.Equal("1", page.Label("Nowpage"));
             Assert.Equal(total, page.RowCount);
+        }
+
+        [Fact]
+        public async Task DeletingAVideoThatIsAlreadyGoneShowsTheErrorPage()
+        {
+            string name = Browser.Unique("视频");
+            await ListJob.Add("AddVideo.aspx", ("txtName", name), ("txtUrl", "http://v.example.com/d"));
+            Page stale = await ListJob.List("VideoManage.aspx");
+            Page list = await ListJob.List("VideoManage.aspx");
+            await Browser.Post(list, (list.Row(name) + "btnDel", "删除"));
+            Assert.Contains("删除失败!", (await Browser.Post(stale, (stale.Row(name) + "btnDel", "删除"))).Html);
+            Assert.Contains("删除失败!", (await Browser.Post(stale, (stale.Row(name) + "chkSel", "on"), ("BtnDelete", "批量删除"))).Html);
         }
 
         [Fact]

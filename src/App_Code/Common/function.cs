@@ -25,7 +25,7 @@ namespace EvreTix.Common
         {
             HttpResponse response = HttpContext.Current.Response;
             response.Clear();
-            response.Write("<html><head><title>" + HttpUtility.HtmlEncode(title) + "</title></head><body>");
+            response.Write("<html><head><meta charset=\"utf-8\" /><title>" + HttpUtility.HtmlEncode(title) + "</title></head><body>");
             response.Write("<h3>" + HttpUtility.HtmlEncode(title) + "</h3><p>" + HttpUtility.HtmlEncode(message) + "</p><p>" + link + "</p>");
             response.Write("</body></html>");
             response.End();
