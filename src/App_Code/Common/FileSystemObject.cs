@@ -11,10 +11,7 @@ namespace EvreTix.Common
         /// </summary>
         public static string CreateFileFolder(string folderPath, HttpContext context)
         {
-            if (!Directory.Exists(folderPath))
-            {
-                Directory.CreateDirectory(folderPath);
-            }
+            Directory.CreateDirectory(folderPath);
             return folderPath;
         }
     }
