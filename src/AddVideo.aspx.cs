@@ -69,8 +69,7 @@ public partial class manage_WAP_Other_AddVideo : System.Web.UI.Page
 
             M_WapNoverNVedio model = new M_WapNoverNVedio();
 
-            // The name is stored untrimmed even though the duplicate check used the trimmed text.
-            model.Name = this.txtName.Text;
+            model.Name = this.txtName.Text.Trim();
             model.Url = this.txtUrl.Text;
             model.Type = "视频";
             int n = bnv.GetInsert(model);
@@ -91,7 +90,7 @@ public partial class manage_WAP_Other_AddVideo : System.Web.UI.Page
             // A match with the record's own current name is allowed, so saving without renaming is
             // not refused as a duplicate.
             M_WapNoverNVedio s = bnv.GetSelectByName(this.txtName.Text.Trim(), "视频");
-            if (s != null && s.Id > 0 && s.Name!=m.Name)
+            if (s != null && s.Id > 0 && m != null && s.Name!=m.Name)
             {
                 Response.Write("<script>alert('该视频已存在，请重新添加')</script>");
                 return;
@@ -99,7 +98,7 @@ public partial class manage_WAP_Other_AddVideo : System.Web.UI.Page
             // If the id no longer resolves to a record, nothing is saved and no message is shown.
             if (m != null && m.Id > 0)
             {
-                m.Name = this.txtName.Text;
+                m.Name = this.txtName.Text.Trim();
                 m.Url = this.txtUrl.Text;
                 m.Type = "视频";
 

@@ -83,7 +83,11 @@ public partial class manage_WAP_Other_AddDalen : System.Web.UI.Page
         {
             int id = DataConverter.CLng(this.ViewState["id"]);
             M_WapNoverNVedio model = bnv.GetSelectByid(id);
-
+            if (model == null)
+            {
+                Response.Write("<script>alert('修改失败!');</script>");
+                return;
+            }
             model.Name = txtName.Text.Trim();
             if (!string.IsNullOrEmpty(path))
             {

@@ -82,12 +82,12 @@ public partial class manage_WAP_Other_Dalen_School : System.Web.UI.Page
             nocontent.Style["display"] = "";
             tab.Visible = false;
         }
-        // A posted txtPage overrides one in the query string. Without either, PagedDataSource
+        // A posted txtPage above zero overrides the query one. Without either, PagedDataSource
         // keeps its default size.
-        if (Request.QueryString["txtPage"] != null && Request.QueryString["txtPage"] != "")
-            objPage.PageSize = Convert.ToInt32(Request.QueryString["txtPage"]);
-        if (Request.Form["txtPage"] != null && Request.Form["txtPage"] != "")
-            objPage.PageSize = Convert.ToInt32(Request.Form["txtPage"]);
+        if (DataConverter.CLng(Request.QueryString["txtPage"]) > 0)
+            objPage.PageSize = DataConverter.CLng(Request.QueryString["txtPage"]);
+        if (DataConverter.CLng(Request.Form["txtPage"]) > 0)
+            objPage.PageSize = DataConverter.CLng(Request.Form["txtPage"]);
         objPage.AllowPaging = true;
         objPage.CurrentPageIndex = CurrentPage - 1;
         // Fitting everything on one page forces page 1. For example, 5 rows with size 10 and
@@ -96,6 +96,12 @@ public partial class manage_WAP_Other_Dalen_School : System.Web.UI.Page
         {
             objPage.CurrentPageIndex = 0;
             CurrentPage = 1;
+        }
+        // A page past the last one, as after deleting every entry of the last page, shows the last page.
+        if (CurrentPage > objPage.PageCount && objPage.PageCount > 0)
+        {
+            objPage.CurrentPageIndex = objPage.PageCount - 1;
+            CurrentPage = objPage.PageCount;
         }
         Repeater1.DataSource = objPage;
         Repeater1.DataBind();

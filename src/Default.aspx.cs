@@ -63,7 +63,7 @@ public partial class manage_WAP_Other_Default : System.Web.UI.Page
                 selecttype.Add(item);
             }
         }
-        // PagedDataSource keeps its default page size unless txtPage is supplied. A posted value
+        // PagedDataSource keeps its default page size unless txtPage is above zero. A posted value
         // wins over the query-string one because it is read second.
         PagedDataSource objPage = new PagedDataSource();
         objPage.DataSource = selecttype;
@@ -77,10 +77,10 @@ public partial class manage_WAP_Other_Default : System.Web.UI.Page
             nocontent.Style["display"] = "";
             gvClass.Visible = false;
         }
-        if (Request.QueryString["txtPage"] != null && Request.QueryString["txtPage"] != "")
-            objPage.PageSize = Convert.ToInt32(Request.QueryString["txtPage"]);
-        if (Request.Form["txtPage"] != null && Request.Form["txtPage"] != "")
-            objPage.PageSize = Convert.ToInt32(Request.Form["txtPage"]);
+        if (DataConverter.CLng(Request.QueryString["txtPage"]) > 0)
+            objPage.PageSize = DataConverter.CLng(Request.QueryString["txtPage"]);
+        if (DataConverter.CLng(Request.Form["txtPage"]) > 0)
+            objPage.PageSize = DataConverter.CLng(Request.Form["txtPage"]);
         objPage.AllowPaging = true;
         objPage.CurrentPageIndex = CurrentPage - 1;
         gvClass.PageSize = objPage.PageSize;
@@ -90,6 +90,12 @@ public partial class manage_WAP_Other_Default : System.Web.UI.Page
         {
             objPage.CurrentPageIndex = 0;
             CurrentPage = 1;
+        }
+        // A page past the last one, as after deleting every entry of the last page, shows the last page.
+        if (CurrentPage > objPage.PageCount && objPage.PageCount > 0)
+        {
+            objPage.CurrentPageIndex = objPage.PageCount - 1;
+            CurrentPage = objPage.PageCount;
         }
         gvClass.DataSource = objPage;
         gvClass.DataBind();

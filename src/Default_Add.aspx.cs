@@ -56,7 +56,7 @@ public partial class manage_WAP_Other_Default_Add : System.Web.UI.Page
                 return;
             }
             M_WapNoverNVedio model = new M_WapNoverNVedio();
-            model.Name = txtName.Text;
+            model.Name = txtName.Text.Trim();
             model.Content = txtContent.Text;
             model.Type = ddlType.Text;
             int d = bnv.GetInsert(model);
@@ -73,17 +73,16 @@ public partial class manage_WAP_Other_Default_Add : System.Web.UI.Page
         {
             int id = DataConverter.CLng(this.ViewState["id"]);
             M_WapNoverNVedio model = bnv.GetSelectByid(id);
-            // A matching name owned by this same entry is allowed. Note that model is dereferenced
-            // here before the null check below.
+            // A matching name owned by this same entry is allowed.
             M_WapNoverNVedio old = bnv.GetSelectByName(txtName.Text.Trim(), ddlType.Text);
-            if (old != null && old.Id > 0 && old.Name != model.Name)
+            if (old != null && old.Id > 0 && model != null && old.Name != model.Name)
             {
                 Response.Write("<script>alert('该文章页已存在，请重新添加')</script>");
                 return;
             }
             if (model != null && model.Id > 0)
             {
-                model.Name = txtName.Text;
+                model.Name = txtName.Text.Trim();
                 model.Content = txtContent.Text;
                 model.Type = ddlType.Text;
                 bool g = bnv.GetUpdate(model);

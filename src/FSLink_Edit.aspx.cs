@@ -58,7 +58,7 @@ public partial class manage_WAP_Other_FSLink_Edit : System.Web.UI.Page
                 return;
             }
             M_WapNoverNVedio model = new M_WapNoverNVedio();
-            model.Name = txtName.Text;
+            model.Name = txtName.Text.Trim();
             model.Url = txtUrl.Text;
             model.Type = "友情链接";
             int d = bnv.GetInsert(model);
@@ -78,14 +78,14 @@ public partial class manage_WAP_Other_FSLink_Edit : System.Web.UI.Page
             // The same name is allowed when it belongs to the entry being edited. The check
             // compares by name, not by id.
             M_WapNoverNVedio old = bnv.GetSelectByName(txtName.Text.Trim(), "友情链接");
-            if (old != null && old.Id > 0 && old.Name != model.Name)
+            if (old != null && old.Id > 0 && model != null && old.Name != model.Name)
             {
                 Response.Write("<script>alert('该友情链接已存在，请重新添加')</script>");
                 return;
             }
             if (model != null && model.Id > 0)
             {
-                model.Name = txtName.Text;
+                model.Name = txtName.Text.Trim();
                 model.Url = txtUrl.Text;
                 model.Type = "友情链接";
                 bool g = bnv.GetUpdate(model);

@@ -64,14 +64,14 @@ public partial class manage_WAP_Other_FSLinks : System.Web.UI.Page
             gvClass.Visible = false;
         }
 
-        if (Request.QueryString["txtPage"] != null && Request.QueryString["txtPage"] != "")
+        if (DataConverter.CLng(Request.QueryString["txtPage"]) > 0)
         {
-            pds.PageSize = Convert.ToInt32(Request.QueryString["txtPage"]);
+            pds.PageSize = DataConverter.CLng(Request.QueryString["txtPage"]);
         }
-        // A posted page size is read after the query one, so it wins when both are present.
-        if (Request.Form["txtPage"] != null && Request.Form["txtPage"] != "")
+        // A posted page size is read after the query one, so it wins when both are above zero.
+        if (DataConverter.CLng(Request.Form["txtPage"]) > 0)
         {
-            pds.PageSize = Convert.ToInt32(Request.Form["txtPage"]);
+            pds.PageSize = DataConverter.CLng(Request.Form["txtPage"]);
         }
         pds.AllowPaging = true;
         pds.CurrentPageIndex = Currentpage - 1;
@@ -81,6 +81,11 @@ public partial class manage_WAP_Other_FSLinks : System.Web.UI.Page
         if (WapNVedio != null && pds.PageSize >= WapNVedio.Count)
         {
             pds.CurrentPageIndex = 0; Currentpage = 1;
+        }
+        // A page past the last one, as after deleting every entry of the last page, shows the last page.
+        if (Currentpage > pds.PageCount && pds.PageCount > 0)
+        {
+            pds.CurrentPageIndex = pds.PageCount - 1; Currentpage = pds.PageCount;
         }
         //数据绑定
         gvClass.DataSource = pds;//设置数据源

@@ -53,13 +53,13 @@ public partial class manage_WAP_Other_WapForum_Class : System.Web.UI.Page
             this.nocontent.Style["display"] = "";
             this.gvClass.Visible = false;
         }
-        if (Request.QueryString["txtPage"] != null && Request.QueryString["txtPage"] != "")
+        if (DataConverter.CLng(Request.QueryString["txtPage"]) > 0)
         {
-            objPds.PageSize = Convert.ToInt32(Request.QueryString["txtPage"]);
+            objPds.PageSize = DataConverter.CLng(Request.QueryString["txtPage"]);
         }
-        if (Request.Form["txtPage"] != null && Request.Form["txtPage"] != "")
+        if (DataConverter.CLng(Request.Form["txtPage"]) > 0)
         {
-            objPds.PageSize = Convert.ToInt32(Request.Form["txtPage"]);
+            objPds.PageSize = DataConverter.CLng(Request.Form["txtPage"]);
         }
         objPds.AllowPaging = true;
         objPds.CurrentPageIndex = pace - 1;
@@ -69,6 +69,12 @@ public partial class manage_WAP_Other_WapForum_Class : System.Web.UI.Page
         {
             objPds.CurrentPageIndex = 0;
             pace = 1;
+        }
+        // A page past the last one, as after deleting every entry of the last page, shows the last page.
+        if (pace > objPds.PageCount && objPds.PageCount > 0)
+        {
+            objPds.CurrentPageIndex = objPds.PageCount - 1;
+            pace = objPds.PageCount;
         }
         gvClass.DataSource = objPds;
         gvClass.DataBind();

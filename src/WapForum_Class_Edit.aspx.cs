@@ -81,7 +81,7 @@ public partial class manage_WAP_Other_WapForum_Class_Edit : System.Web.UI.Page
             M_WapForum_Class model = new M_WapForum_Class();
             // A parent of 0 means top level, matching the root entry's value.
             model.ClassId = DataConverter.CLng(ddlC_ClassId.SelectedValue);
-            model.Name = txtClassName.Text;
+            model.Name = txtClassName.Text.Trim();
             int d = bclass.GetInsert(model);
             if (d > 0)
             {
@@ -99,14 +99,14 @@ public partial class manage_WAP_Other_WapForum_Class_Edit : System.Web.UI.Page
             // Section names are unique across all sections regardless of parent. Keeping the
             // current name passes because the comparison is by name.
             M_WapForum_Class old = bclass.GetSelectByName(txtClassName.Text.Trim());
-            if (old != null && old.Id > 0 && old.Name != model.Name)
+            if (old != null && old.Id > 0 && model != null && old.Name != model.Name)
             {
                 Response.Write("<script>alert('该版块已存在，请重新添加')</script>");
                 return;
             }
             if (model != null && model.Id > 0)
             {
-                model.Name = txtClassName.Text;
+                model.Name = txtClassName.Text.Trim();
                 model.ClassId = DataConverter.CLng(ddlC_ClassId.SelectedValue);
                 bool g = bclass.GetUpdate(model);
                 if (g)

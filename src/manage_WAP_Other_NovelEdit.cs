@@ -44,15 +44,14 @@ public class manage_WAP_Other_NovelEdit : System.Web.UI.Page, System.Web.Session
         // The add and update branches are separate ifs, but only one can match because the mode
         // holds a single value.
         if (this.ViewState["menu"] != null && this.ViewState["menu"].ToString() == "add") {
-            // The lookup uses the trimmed name while the saved name is untrimmed, so names
-            // differing only in outer spaces pass the check.
+            // The name is looked up and saved trimmed, so outer spaces make no new name.
             EvreTix.Model.M_WapNoverNVedio existing = bnv.GetSelectByName(txtName.Text.Trim(), "小说");
             if (existing != null && existing.Id > 0) {
                 Response.Write("<script>alert('该小说已存在，请重新添加')</script>");
                 return;
             }
             EvreTix.Model.M_WapNoverNVedio novel = new EvreTix.Model.M_WapNoverNVedio();
-            novel.Name = txtName.Text;
+            novel.Name = txtName.Text.Trim();
             novel.Url = txtUrl.Text;
             novel.Type = "小说";
             int result = bnv.GetInsert(novel);
@@ -74,7 +73,7 @@ public class manage_WAP_Other_NovelEdit : System.Web.UI.Page, System.Web.Session
             }
             // When the record no longer exists, nothing is saved and no message is shown.
             if (novel != null && novel.Id > 0) {
-                novel.Name = txtName.Text;
+                novel.Name = txtName.Text.Trim();
                 novel.Url = txtUrl.Text;
                 novel.Type = "小说";
                 bool updated = bnv.GetUpdate(novel);

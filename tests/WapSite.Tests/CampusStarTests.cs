@@ -26,6 +26,7 @@ namespace WapSite.Tests
         public async Task StarIsUploadedListedEditedAndDeleted()
         {
             string name = Browser.Unique("达人"), renamed = Browser.Unique("达人");
+            await Upload(Browser.Unique("达人"), "other.png");
             Assert.Contains("添加成功!", (await Upload(name, "star.png")).Html);
             Page list = await ListJob.List("Dalen_School.aspx");
             string picture = PictureOf(list, name);
@@ -39,8 +40,10 @@ namespace WapSite.Tests
             Assert.Null(list.Row(name));
             Assert.Equal(picture, PictureOf(list, renamed));
 
-            list = await Browser.Post(list, (list.Row(renamed) + "btnDel", "删除"));
-            Assert.Null(list.Row(renamed));
+            Page last = await ListJob.LastPage("Dalen_School.aspx");
+            list = await Browser.Post(last, (last.Row(renamed) + "btnDel", "删除"));
+            Assert.Equal((int.Parse(last.Label("Nowpage")) - 1).ToString(), list.Label("Nowpage"));
+            Assert.Null((await ListJob.List("Dalen_School.aspx")).Row(renamed));
         }
 
         [Fact]

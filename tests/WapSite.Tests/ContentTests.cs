@@ -31,7 +31,7 @@ namespace WapSite.Tests
         [Fact]
         public Task ArticlePagesAreAddedListedEditedAndDeleted()
         {
-            return ListJob.Run("Default.aspx", "Default_Add.aspx", "txtName", ("ddlType", "合作"), ("txtContent", "合作内容"));
+            return ListJob.Run("Default.aspx", "Default_Add.aspx", "txtName", ("ddlType", "友链"), ("txtContent", "友链内容"));
         }
 
         [Fact]

@@ -7,7 +7,7 @@ namespace WapSite.Tests
 {
     /// <summary>
     /// The job that every list page and its edit page share: add two, see them listed, edit one,
-    /// delete one from its row, delete the other as a checked row.
+    /// delete the newer as a checked row of the last page, then the other from its row.
     /// </summary>
     public static class ListJob
     {
@@ -45,13 +45,25 @@ namespace WapSite.Tests
             Assert.Null(list.Row(first));
             Assert.NotNull(list.Row(renamed));
 
+            Page last = await Browser.Post(await LastPage(listPage), ("__EVENTTARGET", "txtPage"), ("txtPage", "abc"));
+            Assert.Equal("1", last.Fields()["txtPage"]);
+            Page before = await Browser.Post(last, (last.Row(second) + "chkSel", "on"), ("BtnDelete", "批量删除"));
+            Assert.Equal((int.Parse(last.Label("Nowpage")) - 1).ToString(), before.Label("Nowpage"));
+            Assert.Equal(1, before.RowCount);
+            Assert.Null((await List(listPage)).Row(second));
+
+            list = await List(listPage);
             list = await Browser.Post(list, (list.Row(renamed) + "btnDel", "删除"));
             Assert.Contains("删除成功!", list.Html);
             Assert.Null(list.Row(renamed));
+        }
 
-            list = await Browser.Post(list, (list.Row(second) + "chkSel", "on"), ("BtnDelete", "批量删除"));
-            Assert.Null(list.Row(second));
-            Assert.Null((await List(listPage)).Row(second));
+        /// <summary>
+        /// The last page with one entry a page: the newest entry, alone.
+        /// </summary>
+        public static async Task<Page> LastPage(string listPage)
+        {
+            return await Browser.Get(listPage + "?txtPage=1&CurrentPage=" + (await List(listPage)).Label("Allnum"));
         }
     }
 }
