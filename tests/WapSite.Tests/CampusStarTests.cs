@@ -40,9 +40,7 @@ namespace WapSite.Tests
             Assert.Null(list.Row(name));
             Assert.Equal(picture, PictureOf(list, renamed));
 
-            Page last = await ListJob.LastPage("Dalen_School.aspx");
-            list = await Browser.Post(last, (last.Row(renamed) + "btnDel", "删除"));
-            Assert.Equal((int.Parse(last.Label("Nowpage")) - 1).ToString(), list.Label("Nowpage"));
+            await ListJob.DeleteFromLastPage("Dalen_School.aspx", renamed);
             Assert.Null((await ListJob.List("Dalen_School.aspx")).Row(renamed));
         }
 

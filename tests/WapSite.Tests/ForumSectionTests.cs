@@ -33,9 +33,7 @@ namespace WapSite.Tests
             Assert.Null(list.Row(child));
             Assert.Equal(top, ParentShown(list, renamed));
 
-            Page last = await ListJob.LastPage("WapForum_Class.aspx");
-            list = await Browser.Post(last, (last.Row(renamed) + "btnDel", "删除"));
-            Assert.Equal((int.Parse(last.Label("Nowpage")) - 1).ToString(), list.Label("Nowpage"));
+            await ListJob.DeleteFromLastPage("WapForum_Class.aspx", renamed);
             list = await ListJob.List("WapForum_Class.aspx");
             Assert.Null(list.Row(renamed));
             list = await Browser.Post(list, (list.Row(top) + "chkSel", "on"), ("BtnDelete", "批量删除"));

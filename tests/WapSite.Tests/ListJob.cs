@@ -65,5 +65,16 @@ namespace WapSite.Tests
         {
             return await Browser.Get(listPage + "?txtPage=1&CurrentPage=" + (await List(listPage)).Label("Allnum"));
         }
+
+        /// <summary>
+        /// Deletes <paramref name="name"/>, the newest entry, from its row on the last page: the list
+        /// then shows the page before.
+        /// </summary>
+        public static async Task DeleteFromLastPage(string listPage, string name)
+        {
+            Page last = await LastPage(listPage);
+            Page before = await Browser.Post(last, (last.Row(name) + "btnDel", "删除"));
+            Assert.Equal((int.Parse(last.Label("Nowpage")) - 1).ToString(), before.Label("Nowpage"));
+        }
     }
 }
