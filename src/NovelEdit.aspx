@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Src="manage_WAP_Other_NovelEdit.cs" Inherits="manage_WAP_Other_NovelEdit" %>
+<%@ Page Language="C#" CodeFile="NovelEdit.aspx.cs" Inherits="manage_WAP_Other_NovelEdit" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">

@@ -2,19 +2,7 @@
 /// Add/edit page for one novel entry; the mode comes from the "menu" query value and is kept in
 /// ViewState so the submit postback knows which branch to run.
 /// </summary>
-public class manage_WAP_Other_NovelEdit : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState {
-    protected System.Web.UI.WebControls.Label Label2;
-    protected System.Web.UI.WebControls.Label Label1;
-    protected System.Web.UI.WebControls.Label ssjd_txt;
-    protected System.Web.UI.WebControls.TextBox txtName;
-    protected System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator1;
-    protected System.Web.UI.WebControls.RegularExpressionValidator RegularExpressionValidator1;
-    protected System.Web.UI.WebControls.Label zt_txt;
-    protected System.Web.UI.WebControls.TextBox txtUrl;
-    protected System.Web.UI.WebControls.RequiredFieldValidator RequiredFieldValidator2;
-    protected System.Web.UI.WebControls.Button EBtnSubmit;
-    protected System.Web.UI.WebControls.Button BtnBack;
-    protected System.Web.UI.HtmlControls.HtmlForm form1;
+public partial class manage_WAP_Other_NovelEdit : System.Web.UI.Page {
     private EvreTix.BLL.B_WapNoverNVedio bnv = new EvreTix.BLL.B_WapNoverNVedio();
     protected void Page_Load(object sender, System.EventArgs e) {
         // Only the first GET with a "menu" value sets the mode; without it ViewState stays empty
@@ -87,15 +75,5 @@ public class manage_WAP_Other_NovelEdit : System.Web.UI.Page, System.Web.Session
     }
     protected void BtnBack_Click(object sender, System.EventArgs e) {
         Response.Redirect("NovelManage.aspx");
-    }
-    protected System.Web.Profile.DefaultProfile Profile {
-        get {
-            return (System.Web.Profile.DefaultProfile)this.Context.Profile;
-        }
-    }
-    protected ASP.global_asax ApplicationInstance {
-        get {
-            return (ASP.global_asax)this.Context.ApplicationInstance;
-        }
     }
 }
