@@ -25,19 +25,19 @@ public partial class manage_WAP_Other_WapForum_Class : System.Web.UI.Page
     }
     private void RepNodeBind()
     {
-        int pace;
+        int Currentpage;
         if (Request.Form["DropDownList1"] != null)
         {
-            pace = DataConverter.CLng(Request.Form["DropDownList1"].ToString());
+            Currentpage = DataConverter.CLng(Request.Form["DropDownList1"]);
 
         }
         else
         {
-            pace = DataConverter.CLng(Request.QueryString["CurrentPage"]);
+            Currentpage = DataConverter.CLng(Request.QueryString["CurrentPage"]);
         }
-        if (pace <= 0)
+        if (Currentpage <= 0)
         {
-            pace = 1;
+            Currentpage = 1;
         }
         List<M_WapForum_Class> SelList = bclass.GetSelectAll();
         PagedDataSource objPds = new PagedDataSource();
@@ -62,26 +62,26 @@ public partial class manage_WAP_Other_WapForum_Class : System.Web.UI.Page
             objPds.PageSize = DataConverter.CLng(Request.Form["txtPage"]);
         }
         objPds.AllowPaging = true;
-        objPds.CurrentPageIndex = pace - 1;
+        objPds.CurrentPageIndex = Currentpage - 1;
 
-        gvClass.PageSize = (objPds.PageSize);
+        gvClass.PageSize = objPds.PageSize;
         if (SelList != null && objPds.PageSize >= SelList.Count)
         {
             objPds.CurrentPageIndex = 0;
-            pace = 1;
+            Currentpage = 1;
         }
         // A page past the last one, as after deleting every entry of the last page, shows the last page.
-        if (pace > objPds.PageCount && objPds.PageCount > 0)
+        if (Currentpage > objPds.PageCount && objPds.PageCount > 0)
         {
             objPds.CurrentPageIndex = objPds.PageCount - 1;
-            pace = objPds.PageCount;
+            Currentpage = objPds.PageCount;
         }
         gvClass.DataSource = objPds;
         gvClass.DataBind();
 
         if (SelList != null && SelList.Count > 0)
         {
-            Allnum.Text = (SelList.Count) + string.Empty;
+            Allnum.Text = SelList.Count.ToString();
         }
         else
         {
@@ -89,22 +89,21 @@ public partial class manage_WAP_Other_WapForum_Class : System.Web.UI.Page
         }
 
         int PageCount = objPds.PageCount;
-        int CurrentPage = objPds.CurrentPageIndex;
-        int num = pace - 1;
-        int num2 = pace + 1;
-        int num3 = PageCount;
-        if (PageCount <= pace)
+        int CurrentLast = Currentpage - 1;
+        int CurrentNext = Currentpage + 1;
+        int CurrentEnd = PageCount;
+        if (PageCount <= Currentpage)
         {
-            num2 = PageCount;
+            CurrentNext = PageCount;
             Downpage.Enabled = false;
         }
         else
         {
             Downpage.Enabled = true;
         }
-        if (num <= 0)
+        if (CurrentLast <= 0)
         {
-            num = 0;
+            CurrentLast = 0;
             Nextpage.Enabled = false;
         }
         else
@@ -114,18 +113,18 @@ public partial class manage_WAP_Other_WapForum_Class : System.Web.UI.Page
 
 
 
-        txtPage.Text = (objPds.PageSize) + string.Empty;
+        txtPage.Text = objPds.PageSize.ToString();
         string type = HttpUtility.UrlEncode(Request.QueryString["type"]);
         Toppage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + type + "&Currentpage=0>首页</a>";
-        Nextpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + type + "&Currentpage=" + num + ">上一页</a>";
-        Downpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + type + "&Currentpage=" + num2 + ">下一页</a>";
-        Endpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + type + "&Currentpage=" + num3 + ">尾页</a>";
-        PageSize.Text = PageCount + string.Empty;
-        Nowpage.Text = pace + string.Empty;
+        Nextpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + type + "&Currentpage=" + CurrentLast + ">上一页</a>";
+        Downpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + type + "&Currentpage=" + CurrentNext + ">下一页</a>";
+        Endpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + type + "&Currentpage=" + CurrentEnd + ">尾页</a>";
+        PageSize.Text = PageCount.ToString();
+        Nowpage.Text = Currentpage.ToString();
         DropDownList1.Items.Clear();
         for (int i = 1; i <= PageCount; i++)
         {
-            DropDownList1.Items.Add(i + string.Empty);
+            DropDownList1.Items.Add(i.ToString());
         }
         this.DropDownList1.SelectedValue = this.Nowpage.Text;
     }
@@ -143,7 +142,7 @@ public partial class manage_WAP_Other_WapForum_Class : System.Web.UI.Page
 
             if (model != null && model.Id > 0)
             {
-                lblParId.Text = model.Name + string.Empty;
+                lblParId.Text = model.Name;
             }
             else
             {
@@ -180,7 +179,7 @@ public partial class manage_WAP_Other_WapForum_Class : System.Web.UI.Page
             CheckBox chkSel = (CheckBox)gvClass.Rows[i].FindControl("chkSel");
             if (chkSel.Checked)
             {
-                id = DataConverter.CLng((gvClass.Rows[i].FindControl("hfId") as HiddenField).Value.ToString());
+                id = DataConverter.CLng((gvClass.Rows[i].FindControl("hfId") as HiddenField).Value);
                 bool b = bclass.GetDelete(id);
                 if (!b)
                 {
