@@ -114,7 +114,6 @@ public partial class manage_WAP_Other_Dalen_School : System.Web.UI.Page
             Allnum.Text = "0";
         }
         int PageCount = objPage.PageCount;
-        int CurrentPages = objPage.CurrentPageIndex;
         // Next is clamped to PageCount and Previous to 0, and the following load maps 0 back to
         // page 1.
         int Uppage = CurrentPage - 1;

@@ -108,7 +108,6 @@ public partial class manage_WAP_Other_Default : System.Web.UI.Page
             Allnum.Text = "0";
         }
         int PageCount = objPage.PageCount;
-        int CurrentPages = objPage.CurrentPageIndex;
         // The links carry 1-based page numbers. Previous is clamped to 0, which the next load
         // turns into page 1, and Next is clamped to the last page.
         int Uppage = CurrentPage - 1;

@@ -99,7 +99,6 @@ public partial class manage_WAP_Other_NovelManage : System.Web.UI.Page
             this.Allnum.Text = "0";
         }
         int PageCount = pds.PageCount;//获取总页数
-        int CurrentNumber = pds.CurrentPageIndex;//获取当前页数
         int CurrentLast = Currentpage - 1;//前一页
         int CurrentNext = Currentpage + 1;//后一页
         int CurrentEnd = PageCount;//尾页
