@@ -61,8 +61,8 @@ public partial class manage_WAP_Other_AddDalen : System.Web.UI.Page
             {
                 m_FileExtArr = "swf|gif|jpg|png|rar|zip|doc|txt|xls|wbmp";
             }
-            string tempArr = System.IO.Path.GetExtension(FupFile.FileName).ToLower();
-            if (!this.CheckFilePostfix(tempArr.Replace(".", "")))
+            string fileExtension = System.IO.Path.GetExtension(FupFile.FileName).ToLower();
+            if (!this.CheckFilePostfix(fileExtension.Replace(".", "")))
             {
                 Response.Write("<script>alert('上传的文件不是符合扩展名" + this.m_FileExtArr + "的文件');</script>");
                 return;
@@ -71,13 +71,13 @@ public partial class manage_WAP_Other_AddDalen : System.Web.UI.Page
             string saveFileName = DataSecurity.MakeFileRndName();
             string localPath = Request.PhysicalApplicationPath + this.FileSavePath().Replace("/", "\\");
 
-            string savePath = FileSystemObject.CreateFileFolder(localPath, System.Web.HttpContext.Current) + saveFileName + tempArr;
-            if (tempArr != ".swf")
+            string savePath = FileSystemObject.CreateFileFolder(localPath, System.Web.HttpContext.Current) + saveFileName + fileExtension;
+            if (fileExtension != ".swf")
             {
                 FupFile.SaveAs(savePath);
             }
 
-            path = m_ShowPath + saveFileName + tempArr;
+            path = m_ShowPath + saveFileName + fileExtension;
         }
         if (this.ViewState["id"] != null)//修改操作
         {
